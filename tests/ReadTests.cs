@@ -46,6 +46,7 @@ public class ReadTests
 		Assert.Equal(new[] { 4f, 2f, 100f, 80f }, new[] { bm.SizeX, bm.SizeY, bm.WidthMm, bm.HeightMm });
 		Assert.Equal(new[] { 5.0, 5.0 }, new[] { ((ShapeBase)jwRead.JWA[7]).x3, ((ShapeBase)jwRead.JWA[7]).y3 });
 		Assert.Equal(255, ((PenColor)jwRead.JWA[11]).Rgb);
+		Assert.Equal("3", ((PenDefinition)jwRead.JWA[14]).Number);
 		Assert.Equal("hh unknown", jwRead.JWA[16]);
 		bm.Dispose();
 		File.Delete(image);

@@ -6,7 +6,7 @@ namespace DrawingFile
 	public class PenDefinition{
 		private ushort PN;
 		public PenDefinition(char chr){
-			PN=Convert.ToUInt16(chr);
+			PN=Convert.ToUInt16(chr.ToString());
 		}
 		public string Number{
 			get{return PN.ToString();}

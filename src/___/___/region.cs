@@ -245,6 +245,7 @@ namespace reg
 
 
 	#region 設定のSoap
+	[Serializable]
 	public class Bmhistry : NameValueCollection
 	{
 		public static string FileName;
@@ -256,6 +257,9 @@ namespace reg
 		public Bmhistry()
 		{
 
+		}
+		protected Bmhistry(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
+		{
 		}
 		public void Addhis(string key,string Value)
 		{
@@ -270,7 +274,7 @@ namespace reg
 			SoapFormatter f = new SoapFormatter();
 			Stream Out;
 
-			Out = File.Open(fname, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+			Out = File.Open(fname, FileMode.Create, FileAccess.ReadWrite);
 			f.Serialize(Out, namValColl);
 			Out.Close();
 		}

@@ -101,7 +101,7 @@ namespace DrawingFile {
 			Matrix rs = new Matrix() ;
 			rs.Translate(-(float)X1,-(float)Y1);
 			rs.Scale(1,-1,MatrixOrder.Append);
-			rs.Rotate((float)Math.Atan2(DY,DX) ,MatrixOrder.Append);
+			rs.Rotate((float)(Math.Atan2(DY,DX)*180/Math.PI) ,MatrixOrder.Append);
 			rs.Translate((float)X1,(float)Y1,MatrixOrder.Append);
 			Path.Transform(rs);
 			SolidBrush sb = new SolidBrush(pn.Color);

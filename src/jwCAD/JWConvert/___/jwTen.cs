@@ -45,6 +45,7 @@ namespace DrawingFile
         /// </summary>
         public void draw(ref System.Drawing.Graphics grf, System.Drawing.Pen pn)
         {
+            grf.DrawRectangle(pn, (float)myx1 - 0.5f, (float)myy1 - 0.5f, 1f, 1f);
         }
 
         public static Regex reTen = new Regex("^pt (\\S+) (\\S+)$", RegexOptions.Compiled);	//pt,点

@@ -61,6 +61,8 @@ public class WriteTests
 			Assert.True(outline.insidePolygon(new PointD(corners.Average(p => p.X), corners.Average(p => p.Y)), true));
 		}
 		Assert.Equal(Area(notched), covered, 6);
+		// tubusi: a region of two points has nothing to fill
+		Assert.Empty(Helpers.Output(() => new jwRegion(new List<PointD> { new PointD(0, 0), new PointD(10, 0) }).tubusi()));
 	}
 
 	static double Area(List<PointD> p)
@@ -88,6 +90,14 @@ public class WriteTests
 				Helpers.Output(() => grid.intrsect(outline, g)));
 			Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(2, 5).ToArgb());
 			Assert.Equal(Color.Lime.ToArgb(), bmp.GetPixel(17, 5).ToArgb());
+
+			// a cell whose edge is the outline's own edge keeps within the cell
+			var edge = new SolidGrid(1);
+			edge.SetSolid(0, new Quadrilateral(new RectangleF(10, 0, 10, 10)));
+			var wide = new GraphicsPath();
+			wide.AddRectangle(new RectangleF(10, 0, 20, 10));
+			Assert.All(Helpers.Output(() => edge.intrsect(wide, g)).Skip(1).SelectMany(r => r.Substring(3).Split(' ').Where((n, i) => i % 2 == 0)),
+				x => Assert.InRange(double.Parse(x), 10, 20));
 		}
 	}
 }

@@ -450,7 +450,7 @@ namespace DrawingFile
 
             hp.Add(Pn.Count);
 
-            for (i = 0; i < henN; i++)
+            for (i = 0; i < hp.Count; i++)
             {
                 henhen = hp[i];
                 if (henhen < 3) continue;
@@ -746,8 +746,8 @@ namespace DrawingFile
 
             double a, b;
             Pk = new PointD();
-            if (P1.X == P0.X && P1.Y == P0.Y && P2.X == Pm.X && P2.Y == Pm.Y) return 1;
-            if (P1.X == Pm.X && P1.Y == Pm.Y && P2.X == P0.X && P2.Y == P0.Y) return 1;
+            if (P1.X == P0.X && P1.Y == P0.Y && P2.X == Pm.X && P2.Y == Pm.Y) { Pk = P0; return 1; }
+            if (P1.X == Pm.X && P1.Y == Pm.Y && P2.X == P0.X && P2.Y == P0.Y) { Pk = P0; return 1; }
             if (P1.X != P2.X && P0.X != Pm.X)
             {
                 a = (P2.Y - P1.Y) / (P2.X - P1.X);

@@ -26,6 +26,9 @@ public class DrawTests
 			// the text turned along +Y from (20,20): ink above its start, none far along X
 			Assert.True(Ink(bmp, 8, 35, 22, 60));
 			Assert.False(Ink(bmp, 30, 10, 55, 30));
+
+			var font = new jwFont(jwFont.refo.Match("cn\"$<Arial>/!").Groups);
+			Assert.Equal(new object[] { "Arial", true, true }, new object[] { font.FONT, font.itaric, font.bold });
 		}
 	}
 

@@ -19,7 +19,7 @@ namespace DrawingFile
 			}
 			
 		}
-		public static Regex refo=new Regex(@"^cn\""$<(\S+)>(/)?(!)?",RegexOptions.Compiled);
+		public static Regex refo=new Regex(@"^cn\""\$<(\S+)>(/)?(!)?",RegexOptions.Compiled);
 		
 	}
 }

@@ -20,7 +20,7 @@ namespace testsolid
 			jr.Points = inp;
 			jr.Lc     = (ushort)jwRead.def["lc",0];
 			jr.Lt     = (ushort)jwRead.def["lt",0];
-			jr.Ly     = (char)(ushort)jwRead.def["ly",0];
+			jr.Ly     = (char)jwRead.def["ly",0];
 			jwRegion rr = new jwRegion(inp);
 			jwRegion original = new jwRegion(inp);
 			if(!rr.RoundRight()) rr.Reverse();

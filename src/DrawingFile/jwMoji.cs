@@ -96,7 +96,7 @@ namespace DrawingFile {
 			fs = FontStyle.Regular;
 			if (fn.bold) fs |= FontStyle.Bold;
 			if (fn.itaric) fs |= FontStyle.Italic;
-			Path.AddString(strM,new FontFamily(fn.FONT),(int)fs ,cn.Height,new PointF((float)(X1),(float)Y1-cn.Height),
+			Path.AddString(strM,new FontFamily(fn.FONT),(int)fs ,cn.Height,new PointF((float)X1,(float)Y1-cn.Height),
 				StringFormat.GenericDefault);  
 			Matrix rs = new Matrix() ;
 			rs.Translate(-(float)X1,-(float)Y1);
@@ -133,8 +133,8 @@ namespace DrawingFile {
 			sizeX = bmp0.Width;
 			byx1 = Convert.ToSingle(25.4 / bmp0.HorizontalResolution * sizeX);
 			byy1 = Convert.ToSingle(25.4 / bmp0.VerticalResolution * sizeY);
-			bairituX = (float)(sizeX / byx1);
-			bairituY = (float)(sizeY / byy1);
+			bairituX = sizeX / byx1;
+			bairituY = sizeY / byy1;
 			ofsetx = -(float)(X1 * sizeX / byx1);
 			ofsety = -(float)(Y1 * sizeY / byy1);
 		}
@@ -149,8 +149,8 @@ namespace DrawingFile {
 			sizeX = bmp0.Width;
 			byx1 = Convert.ToSingle(25.4 / bmp0.HorizontalResolution * sizeX);
 			byy1 = Convert.ToSingle(25.4 / bmp0.VerticalResolution * sizeY);
-			bairituX = (float)(sizeX / byx1);
-			bairituY = (float)(sizeY / byy1);
+			bairituX = sizeX / byx1;
+			bairituY = sizeY / byy1;
 			ofsetx = -(float)(X1 * sizeX / byx1);
 			ofsety = -(float)(Y1 * sizeY / byy1);
 		}
@@ -165,8 +165,8 @@ namespace DrawingFile {
 			bmp0 = new Bitmap(path1 + "\\" + fname1 + "." + ext1);
 			sizeY = bmp0.Height;
 			sizeX = bmp0.Width;
-			bairituX = (float)(sizeX / byx1);
-			bairituY = (float)(sizeY / byy1);
+			bairituX = sizeX / byx1;
+			bairituY = sizeY / byy1;
 			ofsetx = -(float)(X1 * sizeX / byx1);
 			ofsety = -(float)(Y1 * sizeY / byy1);
 		}
@@ -181,13 +181,13 @@ namespace DrawingFile {
 			bmp0 = new Bitmap(path1 + "\\" + fname1 + "." + ext1);
 			sizeY = bmp0.Height;
 			sizeX = bmp0.Width;
-			bairituX = (float)(sizeX / byx1);
-			bairituY = (float)(sizeY / byy1);
+			bairituX = sizeX / byx1;
+			bairituY = sizeY / byy1;
 			ofsetx = -(float)(this.X1 * sizeX / byx1);
 			ofsety = -(float)(this.Y1 * sizeY / byy1);
 		}
 		public BitmapItem(Group Ptype,Group d1,Group d2,Group d3 ,Group d4 ,string Path ,Group Fname ,Group Ext ,Group byX,Group byY):base(Ptype,d1,d2,d3,d4) {
-			path1 = Path.ToString();
+			path1 = Path;
 			fname1 = Fname.ToString();
 			ext1 = Ext.ToString();
 			byx1 = Convert.ToSingle(byX.ToString());
@@ -200,8 +200,8 @@ namespace DrawingFile {
 			bmp0 = new Bitmap(path1 + "\\" + fname1 + "." + ext1);
 			sizeY = bmp0.Height;
 			sizeX = bmp0.Width;
-			bairituX = (float)(sizeX / byx1);
-			bairituY = (float)(sizeY / byy1);
+			bairituX = sizeX / byx1;
+			bairituY = sizeY / byy1;
 			ofsetx = -(float)(X1 * sizeX / byx1);
 			ofsety = -(float)(Y1 * sizeY / byy1);
 		}
@@ -302,17 +302,17 @@ namespace DrawingFile {
 		}
 		public float PixSizeX {
 			get {
-				return (float)(byx1 / sizeX);
+				return byx1 / sizeX;
 			}
 		}
 		public float PixSizeY {
 			get {
-				return (float)(byy1 / sizeY);
+				return byy1 / sizeY;
 			}
 		}
 		public float Spacing {
 			get {
-				return (float)byy1;
+				return byy1;
 			}
 		}
 		public string FullPath {
@@ -449,7 +449,7 @@ namespace DrawingFile {
 			pp.Y = (float) (myy1-rrr);
 			float wd = (float)rrr * 2;
 			float hg = (float)rrr * 2;
-			grf.DrawEllipse(pn,(float)pp.X,(float)pp.Y,wd,hg);
+			grf.DrawEllipse(pn,pp.X,pp.Y,wd,hg);
 		}
 	}
 }

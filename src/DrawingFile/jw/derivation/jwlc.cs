@@ -37,12 +37,12 @@ namespace DrawingFile
 			alfa=255;
 		}
 		public PenColor(int strlc,int strnini){
-			bangou=Convert.ToUInt16(strlc.ToString());
-			nini=Convert.ToInt32(strnini.ToString());
+			bangou=Convert.ToUInt16(strlc);
+			nini=strnini;
 			alfa=255;
 		}
 		public PenColor(int strlc){
-			bangou=Convert.ToUInt16(strlc.ToString());
+			bangou=Convert.ToUInt16(strlc);
 			alfa=255;
 		}
 		public System.Drawing.Color Argb{

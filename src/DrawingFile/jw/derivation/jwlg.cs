@@ -35,7 +35,7 @@ namespace DrawingFile
 
 		public float Scale{
 			get{return scale;}
-			set{scale=Convert.ToSingle(value);}
+			set{scale=value;}
 		}
 		public static Regex GroupPattern=new Regex(@"^lg([0-9a-f])",RegexOptions.Compiled);
 	}

@@ -40,7 +40,7 @@ namespace DrawingFile{
 			char[] delmchr=delm.ToCharArray();
 			string[] spstr=Value.Split(delmchr);
 			try{
-				if (count<spstr.Length)return spstr[count].ToString();
+				if (count<spstr.Length)return spstr[count];
 				else return "";
 			}catch{
 			return "";

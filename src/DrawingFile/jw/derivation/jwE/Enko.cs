@@ -69,7 +69,7 @@ namespace DrawingFile
 			if (eAngAfter<=0) eAngAfter +=360F;
 			System.Drawing.Drawing2D.GraphicsPath myPath=new System.Drawing.Drawing2D.GraphicsPath();
 			myPath.StartFigure();
-			myPath.AddArc((float)p.X,(float)p.Y,w,h,(float)bAng,eAngAfter);
+			myPath.AddArc(p.X,p.Y,w,h,(float)bAng,eAngAfter);
 			System.Drawing.Drawing2D.Matrix myMx=new  System.Drawing.Drawing2D.Matrix();
 			myMx.RotateAt(Convert.ToSingle(jkaku),p);
 			myPath.Transform(myMx);

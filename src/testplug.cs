@@ -11,7 +11,6 @@ namespace testsolid
 			jwRead.jwcload();
 			System.Collections.Generic.List<PointD> inp=new System.Collections.Generic.List<PointD>();
 			jwRensen jr = new jwRensen();
-			double[] x = new double[args.Length];//切る長さ
 			double a;
 
 			for(int n=1; jwRead.def["hp"+n+"-",0] !=0f ;n++)
@@ -24,7 +23,6 @@ namespace testsolid
 			jwRegion rr = new jwRegion(inp);
 			jwRegion original = new jwRegion(inp);
 			if(!rr.RoundRight()) rr.Reverse();
-			System.Collections.Generic.List<jwRegion> region_new=new System.Collections.Generic.List<jwRegion>();
 			
 			foreach(string s in args)
 			{
@@ -37,14 +35,9 @@ namespace testsolid
 				{
 					if(rr.insidePolygon(new PointD(pd.X-a/2,pd.Y),false))
 					{
-						int nn = rr.NextP(rr.isPointOnSegment(pd));
 						PointD v1p = new PointD(pd.X-a,pd.Y);
-						int v1 =  rr.isPointOnSegment(v1p);
 						
 						Segment line = new Segment(pd,v1p);
-
-						jwRegion nr = new jwRegion();
-						region_new.Add(nr);
 
 						line.cwrite();
 					}

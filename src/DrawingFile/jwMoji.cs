@@ -92,8 +92,7 @@ namespace DrawingFile {
 		public void Draw(ref Graphics Gr ,CharSpec cn ,jwFont fn ,Pen pn ) {
 			//文字列の描画
 			GraphicsPath Path = new GraphicsPath();
-			System.Drawing.FontStyle fs = new System.Drawing.FontStyle();
-			fs = FontStyle.Regular;
+			FontStyle fs = FontStyle.Regular;
 			if (fn.bold) fs |= FontStyle.Bold;
 			if (fn.itaric) fs |= FontStyle.Italic;
 			Path.AddString(strM,new FontFamily(fn.FONT),(int)fs ,cn.Height,new PointF((float)X1,(float)Y1-cn.Height),

@@ -116,11 +116,10 @@ namespace DrawingFile
             get
             {
                 System.Drawing.PointF[] AtPf = new System.Drawing.PointF[3];
-                for (short ax = 0, i = 0; i < 3; i++)
+                for (short i = 0; i < 3; i++)
                 {
-                    AtPf[ax].X = Convert.ToSingle(this.P[i].X);
-                    AtPf[ax].Y = Convert.ToSingle(this.P[i].Y);
-                    ax++;
+                    AtPf[i].X = Convert.ToSingle(this.P[i].X);
+                    AtPf[i].Y = Convert.ToSingle(this.P[i].Y);
                 }
                 return AtPf;
             }

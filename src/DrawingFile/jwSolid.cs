@@ -79,11 +79,9 @@ namespace DrawingFile {
 		public PointF[] PointsF {
 			get {
 				PointF[] Pfs = new PointF[4];
-				short j = 0 ,k = 0;
-				for (j = 0; j < 4; j ++) {
-					Pfs[k].X = Convert.ToSingle(P[j].X);
-					Pfs[k].Y = Convert.ToSingle(P[j].Y);
-					k ++;
+				for (short j = 0; j < 4; j ++) {
+					Pfs[j].X = Convert.ToSingle(P[j].X);
+					Pfs[j].Y = Convert.ToSingle(P[j].Y);
 				}
 				return Pfs;
 			}

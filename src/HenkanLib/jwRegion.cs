@@ -183,7 +183,6 @@ namespace DrawingFile
                     {
                         cp.Add(P);
                     }
-                    K = 0;
                 }
             }
             #endregion 
@@ -323,7 +322,6 @@ namespace DrawingFile
                             if (insidePolygon(Kn.Pn[Kn.NextP(Kn.NextP(q))], false))
                                 cp.Add(Kn.Pn[Kn.NextP(Kn.NextP(q))]);
                         }
-                        K = 0;
                     }
                 }
                 if (Kn.insidePolygon(Pn[p], false))
@@ -802,8 +800,7 @@ namespace DrawingFile
         }
         public static void SwapSegments(ref Segment senB, ref Segment senA)
         {
-            var T = new Segment();
-            T = senA;
+            Segment T = senA;
             senA = senB;
             senB = T;
         }

@@ -299,10 +299,6 @@ namespace reg
 			{
 				v = null; //何も読み込めないとき
 			}
-			finally
-			{
-
-			}
 			return v;
 
 		}

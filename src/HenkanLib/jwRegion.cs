@@ -275,7 +275,7 @@ namespace DrawingFile
             #endregion
 
             #region 最小の内角を求め、その点を始点に三角描画
-            double kosuu = 3.141592653589793;
+            double kosuu = Math.PI;
 
             foreach (double ds in ia)
             {

@@ -224,7 +224,7 @@ namespace reg
 		{
 			try
 			{
-				if (System.IO.File.Exists(fname) != false)
+				if (System.IO.File.Exists(fname))
 				{
 					XmlSerializer s = new XmlSerializer(typeof(Opt));
 					System.IO.TextReader r = new System.IO.StreamReader(fname);

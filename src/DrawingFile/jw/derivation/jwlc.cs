@@ -110,7 +110,7 @@ namespace DrawingFile
 			get{return bangou;}
 		}
 		public void cwrite(){
-			if(bangou.Equals(ushort.Parse("10")))Console.WriteLine("lc10 {0} ",nini);
+			if(bangou==10)Console.WriteLine("lc10 {0} ",nini);
 			else Console.WriteLine("lc{0}",bangou);
 		}
 

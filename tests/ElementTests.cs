@@ -11,6 +11,9 @@ public class ElementTests
 	[Fact]
 	public void PenColoursComeFromTheRecordTheFixedTableAndJwCadsRegistry()
 	{
+		// a machine where JW_CAD has kept no pen colours: the default, black
+		Registry.CurrentUser.DeleteSubKeyTree("Software\\Jw_cad\\jw_win\\Pen", false);
+		Assert.Equal(Color.Black.ToArgb(), new PenColor(3).Argb.ToArgb());
 		// JW_CAD's part: its pen colours as hex text of Win32 values
 		using (RegistryKey pen = Registry.CurrentUser.CreateSubKey("Software\\Jw_cad\\jw_win\\Pen"))
 			pen.SetValue("Color03", "FF0000");

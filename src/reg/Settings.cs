@@ -18,7 +18,7 @@ namespace reg
 		{
 			RegistryKey r = Registry.CurrentUser.OpenSubKey(path, false);
 			if (r == null)
-				return "";
+				return def;
 			string str = r.GetValue(key, def).ToString();
 			r.Close();
 			return str;
@@ -297,6 +297,7 @@ namespace reg
 			}
 			catch
 			{
+				if (str != null) str.Close();
 				v = null; //何も読み込めないとき
 			}
 			return v;

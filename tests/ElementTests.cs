@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Text.RegularExpressions;
@@ -23,6 +24,9 @@ public class ElementTests
 		Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), new PenColor(102).Argb.ToArgb());
 		Assert.Equal(Color.FromArgb(0, 0, 255).ToArgb(), new PenColor(3).Argb.ToArgb());
 		Assert.Equal(DashStyle.DashDot, new LineType(LineType.relt.Match("lt5").Groups[1]).Dash);
+		var lt = new LineType();
+		Assert.True(lt.IsMatch("lt7"));
+		Assert.Equal(DashStyle.DashDotDot, lt.Dash);
 	}
 
 	[Fact]
@@ -66,7 +70,19 @@ public class ElementTests
 		Assert.Equal(new Rectangle(1, 0, 2, 2), image.getGRect(2, 0, 6, 4));
 		image.Dispose();
 		File.Delete(file);
-		Directory.Delete(dir);
+
+		// a plain file name is found in the current folder
+		string old = Environment.CurrentDirectory;
+		Environment.CurrentDirectory = dir;
+		try
+		{
+			using (var bmp = new Bitmap(4, 2)) bmp.Save("plain.bmp");
+			var plain = new BitmapItem("plain.bmp", 8, 4);
+			Assert.Equal(4f, plain.SizeX);
+			plain.Dispose();
+		}
+		finally { Environment.CurrentDirectory = old; }
+		Directory.Delete(dir, true);
 	}
 
 	[Fact]

@@ -49,6 +49,15 @@ public class ReadTests
 		Assert.Equal("3", ((PenDefinition)jwRead.JWA[14]).Number);
 		Assert.Equal("hh unknown", jwRead.JWA[16]);
 		bm.Dispose();
+
+		// a solid with a broken coordinate stops the reading, and temp.txt is let go
+		foreach (string broken in new[] { "sl 0 x 10 0 5 5", "sl 0 x 10 0 10 10 0 10" })
+		{
+			File.WriteAllText(Path.Combine(dir, "temp.txt"), "file=" + drawing + "\r\n#\r\n" + broken + "\r\n");
+			Environment.CurrentDirectory = dir;
+			try { Assert.Throws<FormatException>(() => jwRead.jwcload()); }
+			finally { Environment.CurrentDirectory = old; }
+		}
 		File.Delete(image);
 		Directory.Delete(dir, true);
 	}

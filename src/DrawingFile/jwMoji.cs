@@ -127,7 +127,7 @@ namespace DrawingFile {
 			path1 = Gr[2].ToString();
 			fname1 = Gr[3].ToString();
 			ext1 = Gr[4].ToString();
-			bmp0 = new Bitmap(path1 + "\\" + fname1 + "." + ext1);
+			bmp0 = new Bitmap(Gr[1].ToString() + fname1 + "." + ext1);
 			sizeY = bmp0.Height;
 			sizeX = bmp0.Width;
 			byx1 = Convert.ToSingle(25.4 / bmp0.HorizontalResolution * sizeX);
@@ -161,7 +161,7 @@ namespace DrawingFile {
 			ext1 = Gr[4].ToString();
 			byx1 = byx;
 			byy1 = byy;
-			bmp0 = new Bitmap(path1 + "\\" + fname1 + "." + ext1);
+			bmp0 = new Bitmap(Gr[1].ToString() + fname1 + "." + ext1);
 			sizeY = bmp0.Height;
 			sizeX = bmp0.Width;
 			bairituX = sizeX / byx1;
@@ -177,7 +177,7 @@ namespace DrawingFile {
 			ext1 = Gr[4].ToString();
 			byx1 = byx;
 			byy1 = byy;
-			bmp0 = new Bitmap(path1 + "\\" + fname1 + "." + ext1);
+			bmp0 = new Bitmap(Gr[1].ToString() + fname1 + "." + ext1);
 			sizeY = bmp0.Height;
 			sizeX = bmp0.Width;
 			bairituX = sizeX / byx1;

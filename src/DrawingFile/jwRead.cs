@@ -15,8 +15,8 @@ namespace DrawingFile
         {
             string s = null;
             if (File .Exists("temp.txt"))
+            using (StreamReader file = new StreamReader("temp.txt", System.Text.Encoding.GetEncoding("Shift-JIS")))
             {
-                StreamReader file = new StreamReader("temp.txt", System.Text.Encoding.GetEncoding("Shift-JIS"));
                 while (VbCompat.Left(s = file.ReadLine(), 1) != "#")
                 {
                     def.addL(s);

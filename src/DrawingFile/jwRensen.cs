@@ -54,8 +54,9 @@ namespace DrawingFile
         {
             int cp = 0;
             double i;
-            foreach (Segment item in Sens)
+            foreach (Segment sen in Sens)
             {
+                Segment item = new Segment(sen.Bp, sen.Ep);
                 //xが大きいときは入れ替える
                 if (item.x1 > item.x2)
                 {
@@ -82,7 +83,7 @@ namespace DrawingFile
                 }
                 else
                 {
-                    break;
+                    continue;
                 }
             }
             return cp;

@@ -45,7 +45,8 @@ namespace DrawingFile
                     }
                 }
                 catch
-                {	/*エラー無視*/
+                {	/*0番目は行全体*/
+                    if (ooi != 0) throw;
                 }
                 ooi++;
             }
@@ -134,6 +135,7 @@ namespace DrawingFile
         {
             System.Drawing.SolidBrush sb = new System.Drawing.SolidBrush(this.Color);
             grf.FillPolygon(sb, this.PointsF);
+            sb.Dispose();
         }
 
         public static Regex reSl3 = new Regex("^sl (\\S+) (\\S+) (\\S+) (\\S+) (\\S+) (\\S+)$", RegexOptions.Compiled);
@@ -152,7 +154,9 @@ namespace DrawingFile
                 new System.Drawing.Drawing2D.GraphicsPath();
 
             aP.AddLines(this.PointsF);
-            return aP.GetBounds();
+            System.Drawing.RectangleF bound = aP.GetBounds();
+            aP.Dispose();
+            return bound;
         }
 
     }

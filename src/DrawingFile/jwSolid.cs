@@ -31,6 +31,7 @@ namespace DrawingFile {
 					}
 				}
 				catch {
+					if (j != 0) throw;	//0番目は行全体
 				}
 				j ++;
 			}
@@ -89,6 +90,7 @@ namespace DrawingFile {
 		public void Draw(ref Graphics grf) {
 			SolidBrush sb = new SolidBrush(Color);
 			grf.FillPolygon( sb, PointsF);
+			sb.Dispose();
 		}
 		public void cwrite() {
 			this.SortPoints();
@@ -239,7 +241,9 @@ namespace DrawingFile {
 		}
 		public void intrsect(GraphicsPath path ,Graphics g) {
 			Region r = new Region(path);
-			g.DrawPath(new Pen(Brushes.Black,1f),path);
+			Pen pn = new Pen(Brushes.Black,1f);
+			g.DrawPath(pn,path);
+			pn.Dispose();
 			foreach (int key in SolidTable.Keys) {
 				RectangleF rect = ((Quadrilateral)SolidTable[key]).getRectF();
 				jwRegion rg = new jwRegion((Quadrilateral)SolidTable[key]);

@@ -17,6 +17,7 @@ namespace DrawingFile
 				GroupCollection kakkowk=relt.Match(str).Groups;
 				try{
 					LT=Convert.ToUInt16(kakkowk[1].ToString());
+					ds=new LineType(kakkowk[1]).Dash;
 				}catch{}
 				return true;
 			}else{
